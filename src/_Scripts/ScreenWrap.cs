@@ -1,0 +1,23 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class ScreenWrap : MonoBehaviour
+{
+	public virtual void Awake()
+	{
+	}
+
+	public virtual void Start()
+	{
+	}
+	
+	public virtual void Update()
+	{
+	}
+	
+	public virtual void Main()
+	{
+	}
+}

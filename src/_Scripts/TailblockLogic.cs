@@ -1,0 +1,46 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class TailblockLogic : MonoBehaviour
+{
+	public float fadeAmount;
+	
+	public float minFade;
+	
+	public float initialFade;
+	
+	public virtual void Start()
+	{
+		GameObject block = GameObject.Find("Block");
+		transform.localScale = ((new Vector3(block.transform.lossyScale.x, block.transform.lossyScale.y, block.transform.lossyScale.z)));
+		float blockScale = block.transform.lossyScale.x;
+		Color color = renderer.material.color;
+		color.a = blockScale;
+		renderer.material.color = color;
+	}
+	
+	public virtual void Update()
+	{
+		if (GameLogic.alive)
+		{
+			transform.localScale = ((transform.localScale - new Vector3(fadeAmount * Time.deltaTime, fadeAmount * Time.deltaTime, fadeAmount * Time.deltaTime)));
+			Fade();
+		}
+	}
+	
+	public virtual void Fade()
+	{
+		Color color = renderer.material.color;
+		color.a -= fadeAmount * Time.deltaTime;
+		renderer.material.color = color;
+		if (color.a <= minFade)
+		{
+			UnityEngine.Object.Destroy(gameObject);
+		}
+	}
+	
+	public virtual void Main()
+	{
+	}
+}
