@@ -45,6 +45,9 @@ public class BlockLogic : MonoBehaviour {
 			SpawnTail();
 		}
 		
+		if (GameLogic.invincible == true)
+			StartCoroutine(Invincibility());
+		
 		if (GameLogic.alive == false && hitPlayed != true){
 			audio.Play();
 			hitPlayed = true;

@@ -142,7 +142,7 @@ public class GameLogic : MonoBehaviour {
 		
 		//resets high score info
 		if (Input.GetButtonUp("Fire2") ==true && isDebug == true){
-			PlayerPrefs.DeleteKey("HighScore");
+			PlayerPrefs.DeleteKey("High Score " + currentDifficulty);
 			highScoreTextfield.text = noScoreText;
 		}
 	}
