@@ -97,10 +97,10 @@ namespace UnityEngine
 				Awake(child.gameObject);
 		}
 
-		static void Call(GameObject o, string method)
+		static void Call(GameObject o, string method, params object[] args)
 		{
 			foreach (var script in o.components.OfType<MonoBehaviour>().ToList())
-				Call(script, method);
+				Call(script, method, args);
 		}
 
 		//Calls a script's method by name, as the engine does; what it throws is logged, as Unity logs it.
@@ -165,10 +165,8 @@ namespace UnityEngine
 					now.Add(pair);
 					if (touching.Contains(pair))
 						continue;
-					foreach (var script in colliders[i].gameObject.components.OfType<MonoBehaviour>().ToList())
-						Call(script, "OnTriggerEnter", colliders[j]);
-					foreach (var script in colliders[j].gameObject.components.OfType<MonoBehaviour>().ToList())
-						Call(script, "OnTriggerEnter", colliders[i]);
+					Call(colliders[i].gameObject, "OnTriggerEnter", colliders[j]);
+					Call(colliders[j].gameObject, "OnTriggerEnter", colliders[i]);
 				}
 			touching = now;
 		}
