@@ -33,9 +33,9 @@ namespace UnityEngine
 			copy.transform.localScale = source.transform.localScale;
 			foreach (var component in source.components)
 			{
-				var field = component.Clone();
-				field.gameObject = copy;
-				copy.components.Add(field);
+				var clone = component.Clone();
+				clone.gameObject = copy;
+				copy.components.Add(clone);
 			}
 			foreach (var child in source.transform.children)
 				Copy(child.gameObject, child.name, offset).transform.parent = copy.transform;
