@@ -24,10 +24,10 @@ public class JobTests : Play
 	[Fact]
 	public void BrowseShowsUnlockedThenLockedThenUnknownDifficulties()
 	{
-		PlayerPrefs.SetFloat("High Score 0", 12);
+		PlayerPrefs.SetFloat("High Score 0", 12.3f);
 		OpenSelect();
 		var menu = Get<MenuLogic>("Menu");
-		Assert.Equal("Top score: 12.8", Text("LevelDetailsText"));
+		Assert.Equal("Top score: 12.3", Text("LevelDetailsText"));
 		Assert.Equal(menu.colorScheme[0], MenuLogic.currentColor);
 		Do("right", "wait 0.1");
 		Assert.Equal("Locked", Text("DifficultyTextFront"));
@@ -158,15 +158,16 @@ public class JobTests : Play
 	{
 		PlayerPrefs.SetFloat("High Score 0", 2);
 		var spawn = QuietGame();
-		Do("wait 1");
-		Assert.Equal("1.0", Text("GUIScoreText"));
-		Assert.Equal("Best: 2.8", Text("HighScoreText"));
+		Do("wait 1.4");
+		Assert.Equal("1.5", Text("GUIScoreText"));
+		Assert.Equal("Best: 2.0", Text("HighScoreText"));
 		Do("wait 2");
 		Assert.Equal("Best: " + Text("GUIScoreText"), Text("HighScoreText"));
 		Crash(spawn);
-		Assert.Equal(3, PlayerPrefs.GetFloat("High Score 0"));
+		var score = Text("GUIScoreText");
+		Assert.Equal(float.Parse(score, System.Globalization.CultureInfo.InvariantCulture), PlayerPrefs.GetFloat("High Score 0"), 1);
 		Do("fire2", "fire1", "wait 0.3");
-		Assert.Equal("Top score: 3.8", Text("LevelDetailsText"));
+		Assert.Equal("Top score: " + score, Text("LevelDetailsText"));
 	}
 
 	[Fact]
@@ -255,6 +256,6 @@ public class JobTests : Play
 		Do("fire2");
 		Assert.Equal(!debug, PlayerPrefs.HasKey("High Score 1"));
 		Assert.True(PlayerPrefs.HasKey("High Score 0"));
-		Assert.Equal(debug ? "No best yet" : "Best: 30.8", Text("HighScoreText"));
+		Assert.Equal(debug ? "No best yet" : "Best: 30.0", Text("HighScoreText"));
 	}
 }

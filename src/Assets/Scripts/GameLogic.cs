@@ -155,7 +155,7 @@ public class GameLogic : MonoBehaviour {
 		
 		//rounds the score, and separates it into data for GUI
 		int scoreInt = (int)(Mathf.Round(score * 10.0f) / 10.0f);
-		int displayScoreInt = (int)Mathf.Repeat(Mathf.Round(Mathf.Repeat(score, 1)  * 10) -1, 9 );
+		int displayScoreInt = (int)Mathf.Repeat(Mathf.Round(Mathf.Repeat(score, 1)  * 10), 10 );
 
 		scoreTextfield.text = scoreInt + "." + displayScoreInt;		
 		
@@ -165,7 +165,7 @@ public class GameLogic : MonoBehaviour {
 		}
 		
 		if (alive == false && score > onLoadHighScore) 
-			PlayerPrefs.SetFloat("High Score " + currentDifficulty, (scoreInt));
+			PlayerPrefs.SetFloat("High Score " + currentDifficulty, (score));
 		
 	}
 	
@@ -235,7 +235,7 @@ public class GameLogic : MonoBehaviour {
 		
 		
 		int scoreInt = (int)(Mathf.Round(hsPref * 10.0f) / 10.0f);
-		int displayScoreInt = (int)Mathf.Repeat(Mathf.Round(Mathf.Repeat(hsPref, 1)  * 10) -1, 9 );
+		int displayScoreInt = (int)Mathf.Repeat(Mathf.Round(Mathf.Repeat(hsPref, 1)  * 10), 10 );
 		
 		highScoreTextfield.text = highScorePrefix + scoreInt + "." + displayScoreInt;
 

@@ -188,7 +188,7 @@ public class MenuLogic : MonoBehaviour {
 				if (PlayerPrefs.HasKey("High Score " + currentDifficulty)){
 					float hsPref = PlayerPrefs.GetFloat("High Score " + currentDifficulty);
 					
-					levelDetailsText.text = topScoreText + (Mathf.Round(hsPref * 10.0f) / 10.0f) + "." + Mathf.Repeat(Mathf.Round(Mathf.Repeat(hsPref, 1)  * 10) -1, 9 );
+					levelDetailsText.text = topScoreText + (int)(Mathf.Round(hsPref * 10.0f) / 10.0f) + "." + Mathf.Repeat(Mathf.Round(Mathf.Repeat(hsPref, 1)  * 10), 10 );
 				}
 				
 				//Checks to see if player has played level before.  If false it display's the noScoreText.
