@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-//The rules, branches and edges that the jobs rest on.
+//The rules, branches and edges that the features rest on.
 public class RuleTests : Play
 {
 	[Fact]

@@ -1,6 +1,5 @@
-// The levels "menu" and "game" of shared/levels.md, as Unity's scenes make them: the objects that carry the
-// scripts of src/, with their field values. Art is a blank placeholder: a renderer's colour, a clip's name
-// and length.
+// The levels "menu" and "game", as Unity's scenes make them: the objects that carry the scripts of src/,
+// with their field values. Art is a blank placeholder: a renderer's colour, a clip's name and length.
 using System;
 using System.Linq;
 using UnityEngine;

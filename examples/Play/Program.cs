@@ -1,5 +1,5 @@
 // The start: the host's part of the Unity player. It loads level 0, then runs the commands typed one a line
-// (shared/levels.md) and prints the screen after each.
+// (see the README) and prints the screen after each.
 using System;
 using System.Collections.Generic;
 using System.Globalization;

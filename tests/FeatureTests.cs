@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 using Object = UnityEngine.Object;
 
-//One test for each job of shared/jobs.md, in its order.
-public class JobTests : Play
+//One test for each thing that the game offers a player, in the order that a player meets them.
+public class FeatureTests : Play
 {
 	[Fact]
 	public void TitleFire1OpensTheHighestUnlockedDifficulty()
