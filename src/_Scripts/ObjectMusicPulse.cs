@@ -17,9 +17,9 @@ public class ObjectMusicPulse : MonoBehaviour
 	{
 		if (GameLogic.alive || !stopOnGameOver)
 		{
-			float wave = Mathf.Cos(Time.time * (GameLogic.bpm / 30) * ((float)Math.PI));
+			float wave = Mathf.Cos(Time.time * (GameLogic.bpm / 30) * Mathf.PI);
 			float pulse = wave * scaleAmount;
-			transform.localScale = ((transform.localScale + new Vector3(pulse, pulse, pulse)));
+			transform.localScale = transform.localScale + new Vector3(pulse, pulse, pulse);
 		}
 	}
 	

@@ -83,7 +83,7 @@ public class PowerUpLogic : MonoBehaviour
 	{
 		if (audio.isPlaying)
 		{
-			transform.localScale = ((transform.localScale - new Vector3(scaleAmount * Time.deltaTime, scaleAmount * Time.deltaTime, scaleAmount * Time.deltaTime)));
+			transform.localScale = transform.localScale - new Vector3(scaleAmount * Time.deltaTime, scaleAmount * Time.deltaTime, scaleAmount * Time.deltaTime);
 		}
 		if (transform.localScale.x < scaleThreshold)
 		{

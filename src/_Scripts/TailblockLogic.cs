@@ -13,7 +13,7 @@ public class TailblockLogic : MonoBehaviour
 	public virtual void Start()
 	{
 		GameObject block = GameObject.Find("Block");
-		transform.localScale = ((new Vector3(block.transform.lossyScale.x, block.transform.lossyScale.y, block.transform.lossyScale.z)));
+		transform.localScale = new Vector3(block.transform.lossyScale.x, block.transform.lossyScale.y, block.transform.lossyScale.z);
 		float blockScale = block.transform.lossyScale.x;
 		Color color = renderer.material.color;
 		color.a = blockScale;
@@ -24,7 +24,7 @@ public class TailblockLogic : MonoBehaviour
 	{
 		if (GameLogic.alive)
 		{
-			transform.localScale = ((transform.localScale - new Vector3(fadeAmount * Time.deltaTime, fadeAmount * Time.deltaTime, fadeAmount * Time.deltaTime)));
+			transform.localScale = transform.localScale - new Vector3(fadeAmount * Time.deltaTime, fadeAmount * Time.deltaTime, fadeAmount * Time.deltaTime);
 			Fade();
 		}
 	}

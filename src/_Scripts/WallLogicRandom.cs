@@ -31,8 +31,8 @@ public class WallLogicRandom : MonoBehaviour
 	public virtual void Start()
 	{
 		Component[] components = GetComponents(typeof(AudioSource));
-		spawnAudio = ((AudioSource)components[0]);
-		destroyAudio = ((AudioSource)components[1]);
+		spawnAudio = (AudioSource)components[0];
+		destroyAudio = (AudioSource)components[1];
 		spawnAudio.Play();
 	}
 	

@@ -22,7 +22,7 @@ public class ZoomBlockLogic : MonoBehaviour
 	
 	public virtual void Start()
 	{
-		renderer.material.color = ((Color)MenuLogic.currentColor);
+		renderer.material.color = MenuLogic.currentColor;
 		Color color = renderer.material.color;
 		color.a = startingAlpha;
 		renderer.material.color = color;
@@ -31,7 +31,7 @@ public class ZoomBlockLogic : MonoBehaviour
 	public virtual void Update()
 	{
 		scale += scaleSpeed;
-		transform.localScale = ((new Vector3(scale, scale, scale)));
+		transform.localScale = new Vector3(scale, scale, scale);
 		if (RuntimeServices.ToBool(MenuLogic.difficultySelect))
 		{
 			transform.Rotate(0, rotationSpeed * Time.deltaTime, 0);
