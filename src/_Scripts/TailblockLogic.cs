@@ -14,9 +14,8 @@ public class TailblockLogic : MonoBehaviour
 	{
 		GameObject block = GameObject.Find("Block");
 		transform.localScale = new Vector3(block.transform.lossyScale.x, block.transform.lossyScale.y, block.transform.lossyScale.z);
-		float blockScale = block.transform.lossyScale.x;
 		Color color = renderer.material.color;
-		color.a = blockScale;
+		color.a = block.transform.lossyScale.x;
 		renderer.material.color = color;
 	}
 	

@@ -88,30 +88,26 @@ public class WallLogicRandom : MonoBehaviour
 	{
 		if (!(transform.position.x <= GameLogic.wrapMax.x))
 		{
-			float minX = GameLogic.wrapMin.x;
 			Vector3 position = transform.position;
-			position.x = minX;
+			position.x = GameLogic.wrapMin.x;
 			transform.position = position;
 		}
 		if (!(transform.position.x >= GameLogic.wrapMin.x))
 		{
-			float maxX = GameLogic.wrapMax.x;
 			Vector3 position2 = transform.position;
-			position2.x = maxX;
+			position2.x = GameLogic.wrapMax.x;
 			transform.position = position2;
 		}
 		if (!(transform.position.z <= GameLogic.wrapMax.y))
 		{
-			float minZ = GameLogic.wrapMin.y;
 			Vector3 position3 = transform.position;
-			position3.z = minZ;
+			position3.z = GameLogic.wrapMin.y;
 			transform.position = position3;
 		}
 		if (!(transform.position.z >= GameLogic.wrapMin.y))
 		{
-			float maxZ = GameLogic.wrapMax.y;
 			Vector3 position4 = transform.position;
-			position4.z = maxZ;
+			position4.z = GameLogic.wrapMax.y;
 			transform.position = position4;
 		}
 	}
