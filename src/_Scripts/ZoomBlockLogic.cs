@@ -32,7 +32,7 @@ public class ZoomBlockLogic : MonoBehaviour
 	{
 		scale += scaleSpeed;
 		transform.localScale = new Vector3(scale, scale, scale);
-		if (RuntimeServices.ToBool(MenuLogic.difficultySelect))
+		if (MenuLogic.difficultySelect)
 		{
 			transform.Rotate(0, rotationSpeed * Time.deltaTime, 0);
 		}

@@ -1,5 +1,5 @@
 // Stand-in for Boo.Lang.Runtime.RuntimeServices, the UnityScript runtime (not served by NuGet): only the
-// two calls that the scripts of src/_Scripts make.
+// call that src/_Scripts/WallSpawn.cs makes.
 using System;
 
 namespace Boo.Lang.Runtime
@@ -12,11 +12,6 @@ namespace Boo.Lang.Runtime
 			if (lhs is IConvertible && rhs is IConvertible && !(lhs is string) && !(rhs is string))
 				return Convert.ToDouble(lhs) == Convert.ToDouble(rhs);
 			return Equals(lhs, rhs);
-		}
-
-		public static bool ToBool(object value)
-		{
-			return value is bool b ? b : value != null;
 		}
 	}
 }
