@@ -112,25 +112,25 @@ public class WallSpawn : MonoBehaviour
 		spawning = true;
 		float x = UnityEngine.Random.Range(GameLogic.wrapMin.x + 0.5F * wallWidth, GameLogic.wrapMax.x - 0.5F * wallWidth);
 		float y = UnityEngine.Random.Range(GameLogic.wrapMin.y + 0.5F * wallWidth, GameLogic.wrapMax.y - 0.5F * wallWidth);
-		if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(spawnRegion, 0))
+		if (RuntimeServices.EqualityOperator(spawnRegion, 0))
 		{
 			UnityEngine.Object.Instantiate(randomWallPrefab, new Vector3(x, ySpawnPostion, GameLogic.wrapMin.y), Quaternion.Euler(0, 0, 0));
 		}
 		else
 		{
-			if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(spawnRegion, 1))
+			if (RuntimeServices.EqualityOperator(spawnRegion, 1))
 			{
 				UnityEngine.Object.Instantiate(randomWallPrefab, new Vector3(GameLogic.wrapMin.x, ySpawnPostion, y), Quaternion.Euler(0, 90, 0));
 			}
 			else
 			{
-				if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(spawnRegion, 2))
+				if (RuntimeServices.EqualityOperator(spawnRegion, 2))
 				{
 					UnityEngine.Object.Instantiate(randomWallPrefab, new Vector3(x, ySpawnPostion, GameLogic.wrapMax.y), Quaternion.Euler(0, 180, 0));
 				}
 				else
 				{
-					if (Boo.Lang.Runtime.RuntimeServices.EqualityOperator(spawnRegion, 3))
+					if (RuntimeServices.EqualityOperator(spawnRegion, 3))
 					{
 						UnityEngine.Object.Instantiate(randomWallPrefab, new Vector3(GameLogic.wrapMax.x, ySpawnPostion, y), Quaternion.Euler(0, 270, 0));
 					}
