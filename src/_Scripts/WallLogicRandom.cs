@@ -5,12 +5,6 @@ using UnityEngine;
 [Serializable]
 public class WallLogicRandom : MonoBehaviour
 {
-	public WallLogicRandom()
-	{
-        wallSpeed = 7;
-        noBlockTriggerTime = 1F;
-	}
-
 	public int wallSpeed = 7;
 	
 	private bool blockTrigger;

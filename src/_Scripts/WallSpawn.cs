@@ -6,18 +6,6 @@ using UnityEngine;
 [Serializable]
 public class WallSpawn : MonoBehaviour
 {
-	public WallSpawn()
-	{
-        ySpawnPostion = 0.75F;
-        spawnDelay = 1.5F;
-        spawnDelayDecrease = 0.05F;
-        spawnDelayMinimum = 0.5F;
-        wallWidth = 6F;
-        minWallDistanceX = 1.5F;
-        minWallDistanceZ = 2.5F;
-        randomSpawnsTriggerFormation = 10;
-	}
-
 	public GameObject randomWallPrefab;
 	
 	public GameObject formationWallPrefab;

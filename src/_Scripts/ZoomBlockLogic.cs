@@ -4,11 +4,6 @@ using UnityEngine;
 [Serializable]
 public class ZoomBlockLogic : MonoBehaviour
 {
-	public ZoomBlockLogic()
-	{
-		scale = 1F;
-	}
-
 	private float scale = 1F;
 	
 	public float scaleSpeed;
