@@ -21,8 +21,4 @@ public class ObjectMusicPulse : MonoBehaviour
 			transform.localScale = transform.localScale + new Vector3(pulse, pulse, pulse);
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -89,8 +89,4 @@ public class PowerUpLogic : MonoBehaviour
 			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -15,8 +15,4 @@ public class ScreenWrap : MonoBehaviour
 	public virtual void Update()
 	{
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

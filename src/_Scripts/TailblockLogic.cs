@@ -38,8 +38,4 @@ public class TailblockLogic : MonoBehaviour
 			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -61,8 +61,4 @@ public class WallLogicFormation : MonoBehaviour
 		UnityEngine.Object.Destroy(gameObject);
 		UnityEngine.Object.Destroy(this);
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -130,8 +130,4 @@ public class WallLogicRandom : MonoBehaviour
 		transform.localScale = localScale;
 		wallShrunk = true;
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -201,8 +201,4 @@ public class WallSpawn : MonoBehaviour
 			}
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

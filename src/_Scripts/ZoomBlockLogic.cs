@@ -43,8 +43,4 @@ public class ZoomBlockLogic : MonoBehaviour
 			UnityEngine.Object.Destroy(gameObject);
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }
